@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+
+namespace EVVEVAN.FV2016.Service.Models
+{
+
+    /// <summary>
+    /// Constituency with its own Id, a Dawa id, a slug and an Altinget id, plus its greater
+    /// constituency.
+    /// </summary>
+    public class Constituency
+    {
+        public int Id { get; set; }
+        public string DawaId { get; set; }
+        public string Name { get; set; }
+        public string Slug { get; set; }
+        public int AltingetId { get; set; }
+        public GreaterConstituency GreaterConstituency { get; set; }
+
+        /// <summary>
+        /// True when Id, Name, Slug and GreaterConstituency all match the shared Empty instance;
+        /// DawaId and AltingetId are ignored.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            var empty = Constituency.Empty;
+
+            // GreaterConstituency is compared by reference, so only a null one matches Empty.
+            if (Id == empty.Id && Name == empty.Name && GreaterConstituency == empty.GreaterConstituency
+                && string.Equals(Slug, empty.Slug))
+                return true;
+
+            return false;
+        }
+
+        /// <summary>
+        /// Shared sentinel; changing its properties changes what IsEmpty treats as empty.
+        /// </summary>
+        public static readonly Constituency Empty = new Constituency();
+    }
+
+    public class GreaterConstituency
+    {
+        /// <summary>
+        /// Starts the list empty, so Consistences is not null unless set so later.
+        /// </summary>
+        public GreaterConstituency()
+        {
+            Consistences = new List<System.Runtime.ConstrainedExecution.Consistency>();
+        }
+
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Slug { get; set; }
+        public int AltingetId { get; set; }
+
+        public List<System.Runtime.ConstrainedExecution.Consistency> Consistences { get; set; }
+    }
+}
