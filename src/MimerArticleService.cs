@@ -13,9 +13,9 @@ namespace EVVEVAN.FV2016.Service
     public class MimerArticleService : IArticleService
     {
         private readonly IMimerService _mimerService;
-        private readonly IMappingEngine _mapper;
+        private readonly IMapper _mapper;
 
-        public MimerArticleService(IMimerService mimerService, IMappingEngine mapper)
+        public MimerArticleService(IMimerService mimerService, IMapper mapper)
         {
             _mimerService = mimerService;
             _mapper = mapper;
@@ -26,6 +26,16 @@ namespace EVVEVAN.FV2016.Service
         /// one agent per list mapping.
         /// </summary>
         public ArticleWrapper GetWebCmsArticle(string articleUrl)
+        {
+            return GetWebCmsArticle(articleUrl, false);
+        }
+
+        public ArticleWrapper GetArticleWrapper(string url, bool noAgents = false)
+        {
+            return GetWebCmsArticle(url, noAgents);
+        }
+
+        public ArticleWrapper GetWebCmsArticle(string articleUrl, bool noAgents)
         {
             var mapping = WebCmsToMimerMappingCollection.FindMapping(articleUrl);
 
@@ -73,6 +83,7 @@ namespace EVVEVAN.FV2016.Service
                 webCmsArticle.Images = _mapper.Map<List<Image>>(mimerArticle.Images);
             }
 
+            if (!noAgents)
             foreach (var listMapping in mapping.ListMappings)
             {
               webCmsArticle.Agents.Add(new Agent()

@@ -17,6 +17,10 @@ using BasicCandidate = EVVEVAN.FV2016.Data.Altinget.Models.BasicCandidate;
 using Candidate = EVVEVAN.FV2016.Data.Altinget.Models.Candidate;
 using Party = EVVEVAN.FV2016.Data.Altinget.Models.Party;
 using Question = EVVEVAN.FV2016.Data.Altinget.Models.Question;
+using Answer = EVVEVAN.FV2016.Data.Altinget.Models.Answer;
+using Constituency = EVVEVAN.FV2016.Data.Politik.Models.Constituency;
+using GreaterConstituency = EVVEVAN.FV2016.Data.Politik.Models.GreaterConstituency;
+using Result = EVVEVAN.FV2016.Data.Results.Models.banner.Result;
 using EVVEVAN.FV2016.Service.Helpers;
 using DRCMSRedesign.Contracts;
 
@@ -55,17 +59,19 @@ namespace EVVEVAN.FV2016.Service.App_Start
             AltingetImageUrl = ConfigurationManager.AppSettings["AltingetImageUrl"];
             ElectionName = ConfigurationManager.AppSettings["ElectionName"];
 
-            Mapper.CreateMap<Data.Results.Models.Candidate, CandidateResult>();
-            Mapper.CreateMap<Question, Models.Question>();
-            Mapper.CreateMap<Party, Models.Party>();
-            Mapper.CreateMap<GreaterConstituency, Models.GreaterConstituency>();
+            Mapper.Initialize(cfg =>
+            {
+            cfg.CreateMap<Data.Results.Models.Candidate, CandidateResult>();
+            cfg.CreateMap<Question, Models.Question>();
+            cfg.CreateMap<Party, Models.Party>();
+            cfg.CreateMap<GreaterConstituency, Models.GreaterConstituency>();
             // GreaterConstituency is ignored here and must be set by whoever maps the
             // constituency.
-            Mapper.CreateMap<Constituency, Models.Constituency>()
+            cfg.CreateMap<Constituency, Models.Constituency>()
                 .ForMember(a => a.GreaterConstituency, b => b.Ignore());
             // Party, constituency, votes and match fields are ignored and must be filled in after
             // mapping.
-            Mapper.CreateMap<BasicCandidate, Models.BasicCandidate>()
+            cfg.CreateMap<BasicCandidate, Models.BasicCandidate>()
                 .Include<Candidate, Models.Candidate>()
                 .ForMember(a => a.Name, b => b.MapFrom(c => string.Format("{0} {1}", c.FirstName, c.LastName)))
                 .ForMember(a => a.ImageUrl, b => b.MapFrom(c => CandidateImageUrlByFileName(c.Id, c.ImageFileName, c.LastModified)))
@@ -82,7 +88,7 @@ namespace EVVEVAN.FV2016.Service.App_Start
                     // destination, not the source.
                     basicCandidate.CandidatePageUrl = CandidateHelpers.GetCandidatePageUrl(basicCandidate);
                 });                
-            Mapper.CreateMap<Candidate, Models.Candidate>()
+            cfg.CreateMap<Candidate, Models.Candidate>()
                 .ForMember(a => a.Website, b => b.MapFrom(c => c.Url))
                 .ForMember(a => a.KeyIssues, b => b.MapFrom(c => new List<KeyIssue>
                 {
@@ -91,15 +97,15 @@ namespace EVVEVAN.FV2016.Service.App_Start
                     new KeyIssue {Title = c.ThirdIssueTitle, Description = c.ThirdIssue}
                 }))
                 .ForMember(a => a.Answers, b => b.Ignore());
-            Mapper.CreateMap<Answer, Models.Answer>();
+            cfg.CreateMap<Answer, Models.Answer>();
 
-            Mapper.CreateMap<Result, AreaResult>()
+            cfg.CreateMap<Result, AreaResult>()
                 .ForMember(a => a.AreaType, b => b.MapFrom(c => c.AreaType))
                 .ForMember(a => a.ResultType, b => b.MapFrom(c => c.ResultType))
                 .ForMember(a => a.ResultGenerated, b => b.MapFrom(c => c.ResultGenerated))
                 .ForMember(a => a.Results, b => b.MapFrom(c => c.Results));
 
-            Mapper.CreateMap<MimerListItem, AgentPosting>()
+            cfg.CreateMap<MimerListItem, AgentPosting>()
                 .ForMember(a => a.PostingGuid, b => b.MapFrom(c => c.Id))
                 .ForMember(a => a.Url, b => b.MapFrom(c => c.Url.ToRelative()))
                 .ForMember(a => a.Title, b => b.MapFrom(c => HttpUtility.HtmlDecode(c.Title)))
@@ -108,20 +114,21 @@ namespace EVVEVAN.FV2016.Service.App_Start
                 .ForMember(a => a.Images, b => b.MapFrom(c => c.Images.Where(x => x.MimeType == "image")))
                 ;
 
-            Mapper.CreateMap<MimerImage, Image>()
+            cfg.CreateMap<MimerImage, Image>()
                 .ForMember(a => a.ImageUrl, b => b.MapFrom(c => c.Url))
                 .ForMember(a => a.ImageText, b => b.MapFrom(c => c.Title))
                 .ForMember(a => a.AltTexts, b => b.MapFrom(c => c.AltText))
-                .ForMember(a => a.Height, b => b.UseValue(349))
-                .ForMember(a => a.Width, b => b.UseValue(620))
+                .ForMember(a => a.Height, b => b.MapFrom(c => 349))
+                .ForMember(a => a.Width, b => b.MapFrom(c => 620))
                 ;
 
-            Mapper.CreateMap<Data.Results.Models.banner.PromotedElected, Models.Results.AreaResult>()
-                .ForMember(a => a.ResultType, o => o.UseValue(Models.Results.ResultType.Valgte));
-            Mapper.CreateMap<Data.Results.Models.banner.PartyResult, Models.Results.PartyResult>()
+            cfg.CreateMap<Data.Results.Models.banner.PromotedElected, Models.Results.AreaResult>()
+                .ForMember(a => a.ResultType, o => o.MapFrom(c => Models.Results.ResultType.Valgte));
+            cfg.CreateMap<Data.Results.Models.banner.PartyResult, Models.Results.PartyResult>()
                 .ForMember(a => a.PartyLeader, b => b.MapFrom(c => c.PartyLeader));
-            Mapper.CreateMap<Data.Results.Models.banner.Candidate, Models.Results.ElectedCandidate>()
+            cfg.CreateMap<Data.Results.Models.banner.Candidate, Models.Results.ElectedCandidate>()
                 .ForMember(a => a.ImageUrl, b => b.MapFrom(c => GetImageUrl(c.AltingetID)));
+            });
         }
 
         private static string GetImageUrl(int id)

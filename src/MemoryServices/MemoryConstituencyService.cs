@@ -7,7 +7,6 @@ using EVVEVAN.FV2016.Data.Altinget.Models;
 using EVVEVAN.FV2016.Service.Models;
 using EVVEVAN.FV2016.Data.Politik;
 using EVVEVAN.FV2016.Service.Interfaces;
-using EVVEVAN.Web.UI.Caching;
 
 namespace EVVEVAN.FV2016.Service.MemoryServices
 {

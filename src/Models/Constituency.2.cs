@@ -7,14 +7,11 @@ namespace EVVEVAN.FV2016.Service.Models
     /// Constituency with its own Id, a Dawa id, a slug and an Altinget id, plus its greater
     /// constituency.
     /// </summary>
-    public class Constituency
+    public partial class Constituency
     {
-        public int Id { get; set; }
         public string DawaId { get; set; }
-        public string Name { get; set; }
         public string Slug { get; set; }
         public int AltingetId { get; set; }
-        public GreaterConstituency GreaterConstituency { get; set; }
 
         /// <summary>
         /// True when Id, Name, Slug and GreaterConstituency all match the shared Empty instance;
@@ -38,7 +35,7 @@ namespace EVVEVAN.FV2016.Service.Models
         public static readonly Constituency Empty = new Constituency();
     }
 
-    public class GreaterConstituency
+    public partial class GreaterConstituency
     {
         /// <summary>
         /// Starts the list empty, so Consistences is not null unless set so later.
@@ -49,7 +46,6 @@ namespace EVVEVAN.FV2016.Service.Models
         }
 
         public int Id { get; set; }
-        public string Name { get; set; }
         public string Slug { get; set; }
         public int AltingetId { get; set; }
 

@@ -7,7 +7,7 @@
 using Newtonsoft.Json;
 
 namespace EVVEVAN.FV2016.Service.Models {
-  public class Constituency {
+  public partial class Constituency {
     /// <summary>
     /// Opstillingskreds Id
     /// </summary>

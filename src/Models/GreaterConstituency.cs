@@ -7,11 +7,7 @@
 using Newtonsoft.Json;
 
 namespace EVVEVAN.FV2016.Service.Models {
-  public class GreaterConstituency {
-    /// <summary>
-    /// Id
-    /// </summary>
-    public int? Id { get; set; }
+  public partial class GreaterConstituency {
     /// <summary>
     /// Navn
     /// </summary>

@@ -1,6 +1,6 @@
 namespace EVVEVAN.FV2016.Service.Models
 {
-    public class Question
+    public partial class Question
     {
         /// <summary>
         /// Id is a field, not a property.

@@ -8,9 +8,7 @@ using System;
 using Newtonsoft.Json;
 
 namespace EVVEVAN.FV2016.Service.Models {
-  public class Question {
-    public int Id { get; set; }
-    public string Text { get; set; }
+  public partial class Question {
     public int Index { get; set; }
   }
 }
