@@ -297,11 +297,10 @@ namespace EVVEVAN.FV2016.Service
                 {
                     try
                     {
-                        // Shifts the starting party for each row. With 9 parties the shift is a
-                        // multiple of 9, so every row starts at index 0. If there are no parties,
-                        // the modulo by zero throws DivideByZeroException, which the catch below
-                        // does not handle.
-                        var partyRowIndex = ((lc - 1) * partiesCount) % mappedParties.Count();
+                        // Each row starts one party further on than the row before. If there
+                        // are no parties, the modulo by zero throws DivideByZeroException, which
+                        // the catch below does not handle.
+                        var partyRowIndex = (lc - 1) % mappedParties.Count();
 
                         for (int i = 0; i < partiesCount; i++)
                         {

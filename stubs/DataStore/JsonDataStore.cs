@@ -39,7 +39,7 @@ namespace EVVEVAN.FV2016.Data.JsonDataStore
             public List<Constituency> Constituencies = new List<Constituency>();
             public List<GreaterConstituency> GreaterConstituencies = new List<GreaterConstituency>();
             public Dictionary<int, List<ResultCandidate>> CandidateResults = new Dictionary<int, List<ResultCandidate>>();
-            public BannerData Banner;
+            public BannerData Banner { get; set; }
             public Dictionary<string, string> Configurations = new Dictionary<string, string>();
         }
 
