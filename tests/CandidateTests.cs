@@ -23,8 +23,11 @@ namespace EVVEVAN.FV2016.Service.Tests
             Assert.Equal("/nyheder/politik/valg2016/kandidater/soeren-aeroe/1", soeren.CandidatePageUrl);
             Assert.Equal(1200, soeren.Votes);
             Assert.True(soeren.IsElected);
-            // Candidates of a greater constituency where nobody has votes get no personal votes.
-            Assert.False(candidates.Single(c => c.Id == 4).PersonalVotesAvailable);
+            // Where nobody in the greater constituency has votes yet, the votes are not shown.
+            var viggo = candidates.Single(c => c.Id == 495);
+            Assert.True(viggo.IsElected);
+            Assert.False(viggo.PersonalVotesAvailable);
+            Assert.Null(viggo.PreviousVotes);
             // A confirmed election clears IsElected.
             var anne = candidates.Single(c => c.Id == 1137);
             Assert.False(anne.IsElected);
@@ -58,9 +61,10 @@ namespace EVVEVAN.FV2016.Service.Tests
             Assert.Equal(5000, candidate.Votes);
             Assert.Equal(4000, candidate.PreviousVotes);
 
-            var notElected = _service.GetCandidate(4);
-            Assert.False(notElected.PersonalVotesAvailable);
-            Assert.False(notElected.IsElectedConfirmed);
+            var beforeVotes = _service.GetCandidate(495);
+            Assert.True(beforeVotes.IsElected);
+            Assert.False(beforeVotes.PersonalVotesAvailable);
+            Assert.Null(beforeVotes.PreviousVotes);
 
             Assert.Throws<DataNotFoundException>(() => _service.GetCandidate(999));
         }

@@ -22,6 +22,11 @@ namespace EVVEVAN.FV2016.Service.Tests
         [Fact]
         public void CleanUrlEmbedifyAndToRelative()
         {
+            Site.InOwnDomain(CleanUrlEmbedifyAndToRelativeInOwnDomain, "", null);
+        }
+
+        private static void CleanUrlEmbedifyAndToRelativeInOwnDomain()
+        {
             Assert.Equal(string.Empty, "http://".CleanUrl());
             Assert.Equal(string.Empty, " ".CleanUrl());
             Assert.Equal("http://www.example.org/valg", "http://http://www.example.org/valg/".CleanUrl());
@@ -34,23 +39,13 @@ namespace EVVEVAN.FV2016.Service.Tests
         [Fact]
         public void CurrentRelativePathLeavesOutTheApplicationPath()
         {
-            var domain = AppDomain.CreateDomain("site", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.SetData(".appVPath", "/valg");
-                domain.DoCallBack(RelativePathOfARequest);
-                Assert.Equal("/kandidater/eva-eriksen/5", domain.GetData("path"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Site.InOwnDomain(RelativePathOfARequest, ".appVPath", "/valg");
         }
 
         private static void RelativePathOfARequest()
         {
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://www.example.org/valg/kandidater/eva-eriksen/5", ""), new HttpResponse(TextWriter.Null));
-            AppDomain.CurrentDomain.SetData("path", UrlHelpers.GetCurrentRelativePath());
+            Assert.Equal("/kandidater/eva-eriksen/5", UrlHelpers.GetCurrentRelativePath());
         }
 
         [Fact]

@@ -20,7 +20,10 @@ namespace EVVEVAN.FV2016.Service.Tests
             Assert.Equal(new[] { 1137, 1, 2, 900 }, results.Select(r => r.AltingetId));
             Assert.True(results[0].IsElectedConfirmed);
             Assert.Equal(900, results[1].PreviousVotes);
-            Assert.Empty(_service.CandidateResultsByGreaterConstituency(2));
+            Assert.Empty(_service.CandidateResultsByGreaterConstituency(3));
+            // Rows where nobody is elected or has votes yet are not shown.
+            var store = new JsonDataStore("{'CandidateResults':{'3':[{'AltingetId':4,'PreviousVotes':10}]}}");
+            Assert.Empty(new ResultsService(store).CandidateResultsByGreaterConstituency(3));
         }
 
         [Fact]

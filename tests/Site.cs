@@ -30,6 +30,40 @@ namespace EVVEVAN.FV2016.Service.Tests
             return ObjectFactory.GetInstance<T>();
         }
 
+        /// <summary>
+        /// Runs a test in an AppDomain of its own, with one AppDomain datum set: once Mono's
+        /// System.Web is in use (HttpUtility, HttpContext), ConfigurationManager of that domain no
+        /// longer reads the test settings, which the other tests need.
+        /// </summary>
+        public static void InOwnDomain(CrossAppDomainDelegate test, string name, object value)
+        {
+            var domain = AppDomain.CreateDomain("site", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData(name, value);
+                domain.SetData("test", test);
+                domain.DoCallBack(RunTest);
+                var failure = (string)domain.GetData("failure");
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunTest()
+        {
+            try
+            {
+                ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("test"))();
+            }
+            catch (Exception e)
+            {
+                AppDomain.CurrentDomain.SetData("failure", e.ToString());
+            }
+        }
+
         public static int[] Ids(IEnumerable<Models.BasicCandidate> candidates)
         {
             return candidates.Select(c => c.Id).ToArray();

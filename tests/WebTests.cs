@@ -61,6 +61,14 @@ namespace EVVEVAN.FV2016.Service.Tests
         [Fact]
         public void ArchivePageWrapperIsBuiltFromItsMapping()
         {
+            using (var server = ArchiveServer())
+            {
+                Site.InOwnDomain(ArchivePageWrapperInOwnDomain, "root", server.Root);
+            }
+        }
+
+        private static void ArchivePageWrapperInOwnDomain()
+        {
             Site.Get<Interfaces.IPartyService>();
             WebCmsToMimerMappingCollection.RegisterMappings(new WebCmsToMimerMapping("valg", ArticleId, SiteId)
             {
@@ -72,29 +80,27 @@ namespace EVVEVAN.FV2016.Service.Tests
                     new CompoundList("Alle", new ListMapping[] { new PriorityList("Top", 5), new AgentList("Nyt", SiteId, new[] { "valg", "fv" }) })
                 }
             });
-            using (var server = ArchiveServer())
-            {
-                var service = new MimerArticleService(new MimerService(new HttpStreamProvider(), new Uri(server.Root + "/api")), Mapper.Instance);
-                var page = service.GetWebCmsArticle("/valg");
 
-                Assert.Equal("/valg", page.Path);
-                Assert.Equal("Valg", page.Title);
-                Assert.Equal("http://www.example.org/valg", page.MetaTags[0]["content"]);
-                Assert.Equal("og:image", page.MetaTags[1]["property"]);
-                Assert.Equal(2, page.MetaTags.Count);
-                Assert.Equal(new[] { "Vagthavende", "Hans Hansen", "hans@example.org" }, new[] { page.NewsroomOnDutyStaff[0].Role, page.NewsroomOnDutyStaff[0].Name, page.NewsroomOnDutyStaff[0].Email });
-                Assert.Equal("redaktion@example.org", page.NewsroomOnDutyStaff[1].Email);
-                Assert.Equal(new[] { "Foto", "Film" }, page.Images.Select(i => i.ImageText));
-                Assert.Equal(349, page.Images[0].Height);
-                Assert.Equal(new[] { "Seneste", "Alle" }, page.Agents.Select(a => a.Name));
-                var posting = page.Agents[0].Postings[0];
-                Assert.Equal("/nyhed/a?side=1", posting.Url);
-                Assert.Equal("A & B", posting.Title);
-                Assert.Equal(new[] { "Foto" }, posting.Images.Select(i => i.ImageText));
-                Assert.Equal(new[] { "a", "b" }, page.Agents[1].Postings.Select(p => p.PostingGuid));
+            var service = new MimerArticleService(new MimerService(new HttpStreamProvider(), new Uri(AppDomain.CurrentDomain.GetData("root") + "/api")), Mapper.Instance);
+            var page = service.GetWebCmsArticle("/valg");
 
-                Assert.Empty(service.GetArticleWrapper("/valg", true).Agents);
-            }
+            Assert.Equal("/valg", page.Path);
+            Assert.Equal("Valg", page.Title);
+            Assert.Equal("http://www.example.org/valg", page.MetaTags[0]["content"]);
+            Assert.Equal("og:image", page.MetaTags[1]["property"]);
+            Assert.Equal(2, page.MetaTags.Count);
+            Assert.Equal(new[] { "Vagthavende", "Hans Hansen", "hans@example.org" }, new[] { page.NewsroomOnDutyStaff[0].Role, page.NewsroomOnDutyStaff[0].Name, page.NewsroomOnDutyStaff[0].Email });
+            Assert.Equal("redaktion@example.org", page.NewsroomOnDutyStaff[1].Email);
+            Assert.Equal(new[] { "Foto", "Film" }, page.Images.Select(i => i.ImageText));
+            Assert.Equal(349, page.Images[0].Height);
+            Assert.Equal(new[] { "Seneste", "Alle" }, page.Agents.Select(a => a.Name));
+            var posting = page.Agents[0].Postings[0];
+            Assert.Equal("/nyhed/a?side=1", posting.Url);
+            Assert.Equal("A & B", posting.Title);
+            Assert.Equal(new[] { "Foto" }, posting.Images.Select(i => i.ImageText));
+            Assert.Equal(new[] { "a", "b" }, page.Agents[1].Postings.Select(p => p.PostingGuid));
+
+            Assert.Empty(service.GetArticleWrapper("/valg", true).Agents);
         }
 
         [Fact]
