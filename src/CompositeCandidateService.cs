@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
@@ -20,7 +21,7 @@ namespace EVVEVAN.FV2016.Service
         private readonly IConstituencyService _constituencyService;
         private static DateTime CandidatesLoaded;
         private static List<BasicCandidate> CandidateCache = null;
-        private static readonly Dictionary<string, CacheEntry<List<BasicCandidate>>> CandidatesByConstCache = new Dictionary<string, CacheEntry<List<BasicCandidate>>>();
+        private static readonly ConcurrentDictionary<string, CacheEntry<List<BasicCandidate>>> CandidatesByConstCache = new ConcurrentDictionary<string, CacheEntry<List<BasicCandidate>>>();
 
         public CompositeCandidateService(IPartyService partyService, IMemoryConstituencyService memoryConstituencyService, ICandidateService memoryCandidateService, IResultsService resultsService, IConstituencyService constituencyService)
         {

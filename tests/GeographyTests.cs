@@ -4,6 +4,7 @@ using System.Linq;
 using EVVEVAN.FV2016.Service.Exceptions;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Service.Models;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace EVVEVAN.FV2016.Service.Tests
@@ -23,6 +24,8 @@ namespace EVVEVAN.FV2016.Service.Tests
             Assert.Equal(new[] { "oesterbro", "noerrebro", "odense-oest" }, service.GetConstituencies().Select(c => c.Slug));
             Assert.Equal(new[] { 11, 12 }, service.GetGreaterConstituencies().Select(g => g.AltingetId));
             Assert.Throws<Exception>(() => service.GetConstituencyBySlug("nowhere"));
+            var stored = JsonConvert.DeserializeObject<GreaterConstituency>("{\"Consistences\":[{\"Slug\":\"noerrebro\",\"AltingetId\":102}]}");
+            Assert.Contains("\"AltingetId\":102", JsonConvert.SerializeObject(stored.Consistences));
         }
 
         [Fact]

@@ -33,7 +33,9 @@ namespace EVVEVAN.FV2016.Service.Tests
             Assert.Equal("//www.youtube.com/embed/abc", "https://www.youtube.com/watch?v=abc&t=1".YoutubeEmbedify());
             Assert.Equal("//www.youtube.com/embed/xyz", "https://youtu.be/xyz".YoutubeEmbedify());
             Assert.Equal(string.Empty, "https://www.example.org/video".YoutubeEmbedify());
+            Assert.Equal(string.Empty, "www.youtube.com/watch?v=abc".YoutubeEmbedify());
             Assert.Equal("/nyhed/a?side=1", "http://www.example.org/nyhed/a?side=1".ToRelative());
+            Assert.Equal("nyhed/a?side=1", "nyhed/a?side=1".ToRelative());
         }
 
         [Fact]

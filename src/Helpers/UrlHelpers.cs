@@ -96,7 +96,7 @@ namespace EVVEVAN.FV2016.Service.Helpers
                 return string.Empty;
             
             Uri result;
-            if (Uri.TryCreate(url, UriKind.RelativeOrAbsolute, out result))
+            if (Uri.TryCreate(url, UriKind.Absolute, out result))
             {
                 // Handles "watch?v=ID" links; the v parameter takes priority over the host check.
                 var queryValues = HttpUtility.ParseQueryString(result.Query);
@@ -125,7 +125,7 @@ namespace EVVEVAN.FV2016.Service.Helpers
 
             Uri uri;
             if (Uri.TryCreate(url, UriKind.RelativeOrAbsolute, out uri))
-                return uri.PathAndQuery;
+                return uri.IsAbsoluteUri ? uri.PathAndQuery : uri.OriginalString;
             return string.Empty;
         }
     }

@@ -42,13 +42,13 @@ namespace EVVEVAN.FV2016.Service.Models
         /// </summary>
         public GreaterConstituency()
         {
-            Consistences = new List<System.Runtime.ConstrainedExecution.Consistency>();
+            Consistences = new List<Constituency>();
         }
 
         public int Id { get; set; }
         public string Slug { get; set; }
         public int AltingetId { get; set; }
 
-        public List<System.Runtime.ConstrainedExecution.Consistency> Consistences { get; set; }
+        public List<Constituency> Consistences { get; set; }
     }
 }
