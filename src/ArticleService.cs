@@ -39,10 +39,11 @@ namespace EVVEVAN.FV2016.Service
 
         public DRCMSRedesign.Contracts.ArticleWrapper GetDefaultArticleWrapper()
         {
-            // Always requests the channel index without agents; Path is overwritten afterwards, so
-            // this throws if the index page returns 404 and the wrapper is null.
+            // Always requests the channel index without agents; Path is overwritten afterwards,
+            // unless the index page returns 404 and the wrapper is null.
             ArticleWrapper articleWrapper = GetArticleWrapper("/index.htm", true);
-            articleWrapper.Path = "DefaultWrapper";
+            if (articleWrapper != null)
+                articleWrapper.Path = "DefaultWrapper";
             return articleWrapper;
         }
 

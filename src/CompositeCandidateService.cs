@@ -96,7 +96,7 @@ namespace EVVEVAN.FV2016.Service
 
                 // Candidates whose constituency cannot be matched are dropped here, since
                 // MapCandidate returns null for them.
-                CandidateCache = candidates.Select(a => MapCandidate(a, constituencies, parties)).Where(c => c != null).ToList();
+                var candidateCache = candidates.Select(a => MapCandidate(a, constituencies, parties)).Where(c => c != null).ToList();
                 
                 var greaterConstituencies = _memoryConstituencyService.GetGreaterConstituencies();
 
@@ -108,7 +108,7 @@ namespace EVVEVAN.FV2016.Service
 
                     foreach (var candidateResult in candidateResults)
                     {
-                        var partyCandidates = CandidateCache.Where(c => c.Id == candidateResult.AltingetId);
+                        var partyCandidates = candidateCache.Where(c => c.Id == candidateResult.AltingetId);
 
                         foreach (var candidate in partyCandidates)
                         {
@@ -137,6 +137,8 @@ namespace EVVEVAN.FV2016.Service
                     }
                 }
 
+                // Shared only once votes and election flags are set.
+                CandidateCache = candidateCache;
                 CandidatesLoaded = DateTime.Now;
             }
 
