@@ -104,19 +104,19 @@ namespace EVVEVAN.FV2016.Service
                 {
                     var candidateResults = _resultsService.CandidateResultsByGreaterConstituency(gc.Id).ToList();
 
-                    var results = candidateResults.Any(r => r.Votes > 0);
+                    var personalVotesAvailable = candidateResults.Any(r => r.Votes > 0);
 
                     foreach (var candidateResult in candidateResults)
                     {
-                        var partyCandidates = candidateCache.Where(c => c.Id == candidateResult.AltingetId);
+                        var resultCandidates = candidateCache.Where(c => c.Id == candidateResult.AltingetId);
 
-                        foreach (var candidate in partyCandidates)
+                        foreach (var candidate in resultCandidates)
                         {
                             // Marks a candidate as having personal votes only when some candidate
                             // in the same greater constituency already has votes above zero.
                             // Before that, stored votes are left as mapped rather than reset to
                             // zero.
-                            candidate.PersonalVotesAvailable = results;
+                            candidate.PersonalVotesAvailable = personalVotesAvailable;
                             candidate.IsElected = candidateResult.IsElected;
                             candidate.IsElectedConfirmed = candidateResult.IsElectedConfirmed;
 
@@ -128,7 +128,7 @@ namespace EVVEVAN.FV2016.Service
                                 candidate.IsElected = false;
                             }
 
-                            if (results)
+                            if (personalVotesAvailable)
                             {
                                 candidate.Votes = candidateResult.Votes;
                                 candidate.PreviousVotes = candidateResult.PreviousVotes;
@@ -181,7 +181,7 @@ namespace EVVEVAN.FV2016.Service
             {
                 entry = new CacheEntry<List<BasicCandidate>>
                 {
-                    Item = LoadGetCandidatesByConstituency(constituencySlug, partyId),
+                    Item = LoadCandidatesByConstituency(constituencySlug, partyId),
                     Created = DateTime.Now
                 };
                 CandidatesByConstCache[key] = entry;
@@ -189,7 +189,7 @@ namespace EVVEVAN.FV2016.Service
             return entry.Item;
         }
 
-        private List<BasicCandidate> LoadGetCandidatesByConstituency(string constituencySlug, int? partyId = null)
+        private List<BasicCandidate> LoadCandidatesByConstituency(string constituencySlug, int? partyId = null)
         {
             if (String.IsNullOrEmpty(constituencySlug))
                 throw new ArgumentNullException("constituencySlug", "constituencySlug cannot be null or empty!!!");
@@ -260,38 +260,37 @@ namespace EVVEVAN.FV2016.Service
             var constituencies = _memoryConstituencyService.GetConstituencies();
             var parties = _partyService.GetParties();
 
-            // MapCandidate already returns BasicCandidate items. Independents with no matching
-            // constituency are dropped, and a PartyId that matches no party throws inside
-            // MapCandidate.
-            var mappedIderpendentCandidates = Mapper.Map<List<BasicCandidate>>(independentCandidates.Select(c => MapCandidate(c, constituencies, parties)).Where(c => c != null).ToList());
+            // Independents with no matching constituency are dropped, and a PartyId that matches
+            // no party throws inside MapCandidate.
+            var mappedIndependentCandidates = independentCandidates.Select(c => MapCandidate(c, constituencies, parties)).Where(c => c != null).ToList();
 
-            var mappedParties = Mapper.Map<List<Party>>(parties.OrderBy(p => p.PartySizeOrder).ToList());
+            var partiesBySize = parties.OrderBy(p => p.PartySizeOrder).ToList();
 
-            var partiesCount = mappedParties.Count();
+            var partiesCount = partiesBySize.Count;
             // Builds one row of party leaders plus one row for each party. With 9 parties this
             // gives 10 rows: the leaders first, then 9 mixed rows.
             var loopCount = partiesCount + 1;
 
-            combinedCandidates.AddRange(mappedIderpendentCandidates);
+            combinedCandidates.AddRange(mappedIndependentCandidates);
             // The order is shuffled before picking, so which non-leader represents each party
             // changes from call to call.
             combinedCandidates.Shuffle();
 
             var chosenCandidateIds = new List<int>();
 
-            var swappedCandidates = new List<List<BasicCandidate>>();
+            var bannerRows = new List<List<BasicCandidate>>();
 
             for (int lc = 1; lc <= loopCount; lc++)
             {
-                var parsedCands = new List<BasicCandidate>();
+                var rowCandidates = new List<BasicCandidate>();
 
                 // Since lc never exceeds loopCount, this is only true when lc is 1, the leaders
                 // row. The exception is loopCount 1, with no parties, where 1 % 1 is 0 and the
                 // else branch runs instead.
                 if (lc % loopCount == 1)
                 {
-                    parsedCands =
-                        mappedParties.Take(partiesCount).Select(
+                    rowCandidates =
+                        partiesBySize.Select(
                             p => unfilteredCandidates.FirstOrDefault(c => c.Id == p.PartyLeaderId))
                             .Where(candidate => candidate != null)
                             .ToList();
@@ -303,28 +302,28 @@ namespace EVVEVAN.FV2016.Service
                         // Each row starts one party further on than the row before. If there
                         // are no parties, the modulo by zero throws DivideByZeroException, which
                         // the catch below does not handle.
-                        var partyRowIndex = (lc - 1) % mappedParties.Count();
+                        var partyRowIndex = (lc - 1) % partiesCount;
 
                         for (int i = 0; i < partiesCount; i++)
                         {
-                            var partyIndex = (partyRowIndex + i) % mappedParties.Count();
+                            var partyIndex = (partyRowIndex + i) % partiesCount;
 
-                            var parsedCand =
+                            var rowCandidate =
                                 combinedCandidates.FirstOrDefault(
                                     c =>
-                                        c.Party.Id == mappedParties[partyIndex].Id &&
-                                        c.Id != mappedParties[partyIndex].PartyLeaderId &&
+                                        c.Party.Id == partiesBySize[partyIndex].Id &&
+                                        c.Id != partiesBySize[partyIndex].PartyLeaderId &&
                                         !chosenCandidateIds.Contains(c.Id));
 
-                            if (parsedCand == null)
+                            if (rowCandidate == null)
                             {
                                 // A party with no candidate left is skipped, so rows can have
                                 // fewer than partiesCount entries.
                                 continue;
                             }
 
-                            chosenCandidateIds.Add(parsedCand.Id);
-                            parsedCands.Add(parsedCand);
+                            chosenCandidateIds.Add(rowCandidate.Id);
+                            rowCandidates.Add(rowCandidate);
                         }
                     }
                     catch (IndexOutOfRangeException)
@@ -332,26 +331,25 @@ namespace EVVEVAN.FV2016.Service
                     }
                 }
 
-                swappedCandidates.Add(parsedCands);
+                bannerRows.Add(rowCandidates);
             }
 
-            return swappedCandidates;
+            return bannerRows;
         }
 
         public IEnumerable<BasicCandidate> GetCandidatesByGreaterConstituency(string greaterConstituencySlug)
         {
-            var candidates = GetCandidates();
-            return candidates.Where(c => c.Constituency.GreaterConstituency.Slug == greaterConstituencySlug).ToList();
+            return GetCandidates().Where(c => c.Constituency.GreaterConstituency.Slug == greaterConstituencySlug).ToList();
         }
 
         public IEnumerable<BasicCandidate> GetIndependentsByGreaterConstituency(int greaterConstituencyId)
         {
             var independentCandidates = _candidateService.GetIndependentCandidates();
 
-            var candidates = AutoMapper.Mapper.Map<IEnumerable<BasicCandidate>>(independentCandidates.Where(c => c.Amtskreds == greaterConstituencyId)).ToList();
+            var candidates = Mapper.Map<IEnumerable<BasicCandidate>>(independentCandidates.Where(c => c.Amtskreds == greaterConstituencyId)).ToList();
 
             // Every independent gets the same placeholder party with Id 10.
-            // LoadGetCandidatesByConstituency matches on that id.
+            // LoadCandidatesByConstituency matches on that id.
             candidates.ForEach(c => c.Party = new Party{Id = 10,Letter = "1",Name = "Udenfor Partierne"});
 
             // map candidates with results
@@ -360,7 +358,7 @@ namespace EVVEVAN.FV2016.Service
             {
                 var candidateResults = _resultsService.CandidateResultsByGreaterConstituency(gc.Id).ToList();
 
-                var results = candidateResults.Any(r => r.Votes > 0);
+                var personalVotesAvailable = candidateResults.Any(r => r.Votes > 0);
 
                 foreach (var candidate in candidates)
                 {
@@ -373,7 +371,7 @@ namespace EVVEVAN.FV2016.Service
                         continue;
                     }
 
-                    candidate.PersonalVotesAvailable = results;
+                    candidate.PersonalVotesAvailable = personalVotesAvailable;
                     candidate.IsElected = r.IsElected;
                     candidate.IsElectedConfirmed = r.IsElectedConfirmed;
 
@@ -382,7 +380,7 @@ namespace EVVEVAN.FV2016.Service
                         candidate.IsElected = false;
                     }
 
-                    if (results)
+                    if (personalVotesAvailable)
                     {
                         candidate.Votes = r.Votes;
                         candidate.PreviousVotes = r.PreviousVotes;
@@ -397,14 +395,12 @@ namespace EVVEVAN.FV2016.Service
         {
             // Forces a full reload of the shared cache, unlike the slug overload, which reads the
             // cache.
-            var greaterCandidates = GetCandidates(true).Where(c => c.Amtskreds == greaterConstituencyId).ToList();
-            return greaterCandidates;
+            return GetCandidates(true).Where(c => c.Amtskreds == greaterConstituencyId).ToList();
         }
 
         public IEnumerable<BasicCandidate> GetPartyLeaders()
         {
-            var candidates = GetCandidates().Where(c => c.IsPartyLeader);
-            return candidates;
+            return GetCandidates().Where(c => c.IsPartyLeader);
         }
     }
 }
