@@ -7,6 +7,7 @@ using EVVEVAN.FV2016.Service.Helpers;
 using EVVEVAN.FV2016.Service.Interfaces;
 using EVVEVAN.FV2016.Service.Models;
 using EVVEVAN.FV2016.Service.Models.Results;
+using BannerMode = EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode;
 
 namespace EVVEVAN.FV2016.Service
 {
@@ -62,16 +63,13 @@ namespace EVVEVAN.FV2016.Service
             
 
             var bannerData = _resultsRepository.GetBannerData();
-            const EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode electionDayMode = EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode.Election;
-            
+
             // The repository can still report election mode after closing time; the banner then
             // stays in ElectionDay.
-            if(bannerData.CurrentMode == electionDayMode)
+            if(bannerData.CurrentMode == BannerMode.Election)
                 return new Models.Results.Result{ElectionState = ElectionState.ElectionDay};
-            const EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode results = EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode.Results;
-            const EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode electedCandidates = EVVEVAN.FV2016.Data.Results.Models.banner.BannerMode.Elected;
-            var isResults = bannerData.CurrentMode == results;
-            var isElectedCandidates = bannerData.CurrentMode == electedCandidates;
+            var isResults = bannerData.CurrentMode == BannerMode.Results;
+            var isElectedCandidates = bannerData.CurrentMode == BannerMode.Elected;
 
             // ResultsIn is the default, so a mode other than Results or Elected also shows as
             // ResultsIn.
@@ -91,9 +89,9 @@ namespace EVVEVAN.FV2016.Service
             };
             if(bannerData.Elected != null)
             { 
-                var electeds = Mapper.Map<List<AreaResult>>(bannerData.Elected);
+                var electedAreas = Mapper.Map<List<AreaResult>>(bannerData.Elected);
                 // Elected areas are added after the result areas in the same list.
-                resultContainer.Results.AddRange(electeds);
+                resultContainer.Results.AddRange(electedAreas);
 			}
 
 
