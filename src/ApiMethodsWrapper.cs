@@ -48,8 +48,7 @@ namespace EVVEVAN.FV2016.Service
 
         private string GetData(string methodUrl, string query = "")
         {
-            var result = _restClient.Get(String.Format("{0}/{1}?format=json&token={2}{3}", _apiUrl, methodUrl, _token, query));
-            return result;
+            return _restClient.Get(String.Format("{0}/{1}?format=json&token={2}{3}", _apiUrl, methodUrl, _token, query));
         }
 
         private T GetData<T>(string methodUrl, string query = "") where T : class

@@ -32,12 +32,12 @@ namespace EVVEVAN.FV2016.Service
             _articleJsonStreamReader = articleJsonStreamReader;
         }
 
-        public DRCMSRedesign.Contracts.ArticleWrapper GetWebCmsArticle(string articleUrl)
+        public ArticleWrapper GetWebCmsArticle(string articleUrl)
         {
             return GetWebCmsArticle(articleUrl, false);
         }
 
-        public DRCMSRedesign.Contracts.ArticleWrapper GetDefaultArticleWrapper()
+        public ArticleWrapper GetDefaultArticleWrapper()
         {
             // Always requests the channel index without agents; Path is overwritten afterwards,
             // unless the index page returns 404 and the wrapper is null.
@@ -47,17 +47,16 @@ namespace EVVEVAN.FV2016.Service
             return articleWrapper;
         }
 
-        public DRCMSRedesign.Contracts.ArticleWrapper GetArticleWrapper(string url, bool noAgents = false)
+        public ArticleWrapper GetArticleWrapper(string url, bool noAgents = false)
         {
             if (string.IsNullOrEmpty(url))
             {
                 throw new ArgumentException("url is null or empty", "url");
             }
-            ArticleWrapper articleWrapper = GetWebCmsArticle(url, noAgents);
-            return articleWrapper;
+            return GetWebCmsArticle(url, noAgents);
         }
 
-        public DRCMSRedesign.Contracts.ArticleWrapper GetWebCmsArticle(string articleUrl, bool noAgents)
+        public ArticleWrapper GetWebCmsArticle(string articleUrl, bool noAgents)
         {
             if (string.IsNullOrEmpty(articleUrl)) throw new ArgumentException("articleUrl is null or empty", "articleUrl");
 
@@ -99,8 +98,8 @@ namespace EVVEVAN.FV2016.Service
 
                 // A 404 from the content system means no such article and returns null; any other
                 // web failure, including one with no response, is rethrown.
-                var res = ex.Response as HttpWebResponse;
-                if (res != null && res.StatusCode == HttpStatusCode.NotFound)
+                var response = ex.Response as HttpWebResponse;
+                if (response != null && response.StatusCode == HttpStatusCode.NotFound)
                 {
                     return null;
                 }

@@ -33,8 +33,7 @@ namespace EVVEVAN.FV2016.Service
         /// </summary>
         public Candidate GetCandidateById(int id)
         {
-            Candidate repositoryCandidate = _altingetRepository.GetCandidateById(id);
-            return repositoryCandidate;
+            return _altingetRepository.GetCandidateById(id);
         }
 
         public IEnumerable<Answer> GetCandidateAnswers(int id)

@@ -23,9 +23,8 @@ namespace EVVEVAN.FV2016.Service
 
             // The returned comment is not inspected; success means only that no exception
             // occurred.
-            var postedComment = _apiMethodsWrapper.PostContent(id, userName, user.Auth, comment);
+            _apiMethodsWrapper.PostContent(id, userName, user.Auth, comment);
             return true;
-
         }
     }
 }

@@ -20,8 +20,7 @@ namespace EVVEVAN.FV2016.Service
         public T Get<T>(string id)
         {
             var configuration = _configurationRepository.Get(id);
-            var obj = JsonConvert.DeserializeObject<T>(configuration.Value);
-            return obj;
+            return JsonConvert.DeserializeObject<T>(configuration.Value);
         }
 
         public void Update(string id, object model)

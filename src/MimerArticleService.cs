@@ -101,20 +101,17 @@ namespace EVVEVAN.FV2016.Service
         /// </summary>
         private static Dictionary<string, string> MetatagGenerator(string property, string content)
         {
-            var metaTags = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 {"property", property},
                 {"content", content}
             };
-
-            return metaTags;
         }
 
         private static Tuple<string, string> SiteInfoCollectionSanitized(MimerSite siteInfo)
         {
             var authorElements = siteInfo.SiteInfoCollection.Author.Replace(" <", "|").Replace(">", string.Empty).Split(new[] { '|' });
-            var manualContacts = new Tuple<string, string>(authorElements.FirstOrDefault(), authorElements.LastOrDefault());
-            return manualContacts;
+            return new Tuple<string, string>(authorElements.FirstOrDefault(), authorElements.LastOrDefault());
         }
 
         public ArticleWrapper GetDefaultArticleWrapper()

@@ -78,7 +78,7 @@ namespace EVVEVAN.FV2016.Service
         {
             var uriBuilder = new UriBuilder(_apiRootUri)
             {
-                Path = _apiRootUri.LocalPath + string.Format("/sites.json")
+                Path = _apiRootUri.LocalPath + "/sites.json"
             };
 
             var resultWrapper = GetMimerResultWrapper<IEnumerable<MimerSite>>(uriBuilder.Uri);
@@ -146,8 +146,7 @@ namespace EVVEVAN.FV2016.Service
             {
                 using (var textReader = new JsonTextReader(streamReader))
                 {
-                    var item = jsonSerializer.Deserialize<T>(textReader);
-                    return item;
+                    return jsonSerializer.Deserialize<T>(textReader);
                 }
             }
         }

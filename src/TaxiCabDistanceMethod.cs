@@ -32,7 +32,7 @@ namespace EVVEVAN.FV2016.Service
 	        }
 
             //calculate the total deviation
-			var totalDeviation = (double)0;
+			var totalDeviation = 0d;
 	        // Only the first questionCount answers are compared; shorter answer strings throw
 	        // IndexOutOfRangeException.
 	        for (var i = 0; i < questionCount; i++)

@@ -12,8 +12,7 @@ namespace EVVEVAN.FV2016.Service
                 using (var client = new WebClient())
                 {
                     client.Encoding = System.Text.Encoding.UTF8;
-                    var content = client.DownloadString(url);
-                    return content;
+                    return client.DownloadString(url);
                 }
             }
             catch (WebException ex)

@@ -68,8 +68,7 @@ namespace EVVEVAN.FV2016.Service.Helpers
             var contextPath = HttpContext.Current.Request.Url.AbsolutePath;
             // basePath ends in "/", so one character fewer is removed and the result keeps its
             // leading slash.
-            var path = contextPath.Remove(0, basePath.Length - 1);
-            return path;
+            return contextPath.Remove(0, basePath.Length - 1);
         }
 
         public static string CleanUrl(this string url)

@@ -46,23 +46,23 @@ namespace EVVEVAN.FV2016.Service.Models.Mimer
         /// </summary>
         public override bool Equals(object obj)
         {
-            return this.Equals(obj as MimerListItem);
+            return Equals(obj as MimerListItem);
         }
 
         public bool Equals(MimerListItem other)
         {
-            if (object.ReferenceEquals((object)null, (object)other))
+            if (ReferenceEquals(null, other))
                 return false;
-            if (object.ReferenceEquals((object)this, (object)other))
+            if (ReferenceEquals(this, other))
                 return true;
             // Two items with null Ids count as equal, which keeps this in line with GetHashCode.
-            return object.Equals((object)other.Id, (object)this.Id);
+            return object.Equals(other.Id, Id);
         }
 
         public override int GetHashCode()
         {
             // A null Id hashes to 0; otherwise the string hash, so equal Ids give equal hashes.
-            return !(this.Id != null) ? 0 : this.Id.GetHashCode();
+            return Id == null ? 0 : Id.GetHashCode();
         }
     }
     
