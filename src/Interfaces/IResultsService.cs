@@ -7,10 +7,10 @@ namespace EVVEVAN.FV2016.Service.Interfaces
 {
     public interface IResultsService
     {
-        IEnumerable<CandidateResult> CandidateResultsByGreaterConstituency(int constituencyId);
+        IEnumerable<CandidateResult> CandidateResultsByGreaterConstituency(int greaterConstituencyId);
         /// <summary>
         /// The banner state depends on the given time.
         /// </summary>
-        Result GetBannerData(DateTime currenTime);
+        Result GetBannerData(DateTime currentTime);
     }
 }

@@ -30,16 +30,16 @@ namespace EVVEVAN.FV2016.Service.MemoryServices
         {
             // The greater constituencies are mapped once before the loop, so each constituency
             // reuses this list instead of querying the repository again.
-            var repositoryGreaterConstituencies = Mapper.Map<List<Models.GreaterConstituency>>(_geographyRepository.GetGreaterConstituencies());
+            var greaterConstituencies = Mapper.Map<List<Models.GreaterConstituency>>(_geographyRepository.GetGreaterConstituencies());
             var repositoryConstituencies = _geographyRepository.GetConstituencies();
             var constituencies = new List<Models.Constituency>();
             foreach (var constituency in repositoryConstituencies)
             {
-                var mapConstituency = Mapper.Map<Models.Constituency>(constituency);
+                var mappedConstituency = Mapper.Map<Models.Constituency>(constituency);
                 // Single throws if no greater constituency has this Id, or if more than one does,
                 // so every constituency must reference exactly one loaded region.
-                mapConstituency.GreaterConstituency = repositoryGreaterConstituencies.Single(gc => constituency.GreaterConstituencyId == gc.Id);
-                constituencies.Add(mapConstituency);
+                mappedConstituency.GreaterConstituency = greaterConstituencies.Single(gc => constituency.GreaterConstituencyId == gc.Id);
+                constituencies.Add(mappedConstituency);
             }
 
             return constituencies;
